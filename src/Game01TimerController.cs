@@ -42,7 +42,7 @@ public class Game01TimerController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(scaleFactor <= 0) isOver = false;
+		if(scaleFactor <= 0) isOver = true;
 		
 		if(!isOver && isRunning) {
 	 
