@@ -89,10 +89,7 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		public static void DontDestroyOnLoad (Object target) {
-			GameObject gameObject = target as GameObject ?? ((Component)target).gameObject;
-			gameObject.kept = true;
-		}
+		public static void DontDestroyOnLoad (Object target) { ((GameObject)target).kept = true; }
 	}
 
 	public class GameObject : Object {
@@ -141,7 +138,6 @@ namespace UnityEngine {
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
