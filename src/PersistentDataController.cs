@@ -5,7 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PersistentDataController : MonoBehaviour {
 	
-	public string prefix = "Game01";
+	// Set on the object, as the inspector would: "Game01" in the player.
+	public string prefix;
 	
 	public string gameLevel = "none";
 	public int totalScore = 0;
