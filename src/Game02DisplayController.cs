@@ -34,8 +34,8 @@ public class Game02DisplayController : MonoBehaviour {
 	public void SetNumberOfDigits(int numOfDigit)
 	{
 		// Starting x so the active digits are centred, with digit 0 rightmost. With 4 digits of
-		// size 1 and gap 0.2 it is 2.2, digits at 2.2, 1, -0.2, -1.4.
-		float delta = ((digitDistance * (numOfDigit-2) + digitSize * numOfDigit) / 2f);
+		// size 1 and gap 0.2 it is 1.8, digits at 1.8, 0.6, -0.6, -1.8.
+		float delta = ((digitSize + digitDistance) * (numOfDigit-1) / 2f);
 		
 		for(int i=0; i < digits.Length; i++) {
 			GameObject digitObject =  digits[i].gameObject;

@@ -28,7 +28,7 @@ public class Game02Tests {
 		Engine.Frame();
 		Game02DisplayController display = Get<Game02DisplayController>("Display");
 		display.SetNumberOfDigits(3);
-		Assert.Equal(new[] { 1.6, 0.4, -0.8 }, display.digits.Take(3).Select(d => Math.Round(d.transform.localPosition.x, 3)));
+		Assert.Equal(new[] { 1.2, 0.0, -1.2 }, display.digits.Take(3).Select(d => Math.Round(d.transform.localPosition.x, 3)));
 		Assert.False(Program.Find("Digit3").activeSelf);
 		display.HideHints();
 		Assert.False(Program.Find("DigitHint2").activeSelf);
