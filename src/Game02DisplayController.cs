@@ -12,14 +12,13 @@ public class Game02DisplayController : MonoBehaviour {
 		// Binary string most significant first; digit i is filled from the end, so digits[0] holds
 		// the least significant bit.
 		string binaryValue = System.Convert.ToString(value, 2);
-		char[] reverted = binaryValue.ToCharArray();
 		
 		for(int i=0; i<digits.Length; i++) {
 			
 			// Digits beyond the binary length show 0; bits beyond the digit count are dropped.
 			if(i < binaryValue.Length) {
 				
-				if(reverted[binaryValue.Length-i-1] == '0') {
+				if(binaryValue[binaryValue.Length-i-1] == '0') {
 					digits[i].zero();
 				} else {
 					digits[i].one();
