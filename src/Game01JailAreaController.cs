@@ -50,7 +50,7 @@ public class Game01JailAreaController : MonoBehaviour {
 		
 		// Offset of the first cage so the row is centred: with 4 cages of width 0.3, delta starts
 		// at 0.45 and steps down by 0.3 to -0.45.
-		float delta = -(cageWidth/2) + ((float)numberOfActiveCages * cageWidth) / 2;
+		float delta = -(cageWidth/2) + (numberOfActiveCages * cageWidth) / 2;
 
 		for(int i=0; i<cageObjects.Length; i++) {
 			if(i < numberOfActiveCages) {
