@@ -68,13 +68,8 @@ public class Game02DoorController : MonoBehaviour {
 
         for(int i=0; i<iterations; i++) {
         	
-			Vector3 L = leftShutter.transform.localPosition;
-			L += stepL;
-			leftShutter.transform.localPosition = L;
-				
-			Vector3 R = rightShutter.transform.localPosition;
-			R += stepR;
-			rightShutter.transform.localPosition = R;
+			leftShutter.transform.localPosition += stepL;
+			rightShutter.transform.localPosition += stepR;
 				
 			// Each step waits step seconds, but frame timing makes the real wait longer, so
 			// duration depends on frame rate.
